@@ -8,9 +8,7 @@ using System.Windows.Forms;
 
 using EVBEVO.BLL;
 
-using EVBEVO.Common.Common;
 
-using EVBEVO.Common.FormDesign;
 
 
 

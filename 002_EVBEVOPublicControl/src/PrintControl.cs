@@ -7,7 +7,6 @@ using System.Threading;
 using EVBEVO.BLL;
 
 using EVBEVO.Common.Helper;
-using EVBEVO.Model;
 
 
 
