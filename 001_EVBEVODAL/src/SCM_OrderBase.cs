@@ -115,9 +115,7 @@ namespace EVBEVO.DAL
            // period.
            if (Convert.ToInt32(billbh.Substring(4, 2))!=period )
            {
-               // This branch returns the number without the OrderType prefix. The other branch
-               // includes it.
-               newbh = KjYear.ToString() + period.ToString("00") + "0001";
+               newbh = OrderType + KjYear.ToString() + period.ToString("00") + "0001";
            }
            else
            {
@@ -181,11 +179,11 @@ namespace EVBEVO.DAL
        
 
        /// <summary>
-       /// Has no body. Calling it writes nothing.
+       /// 入库：与 GoodsInOutAdd 一样记录单据、明细账和当前库存
        /// </summary>
        public void GoodsIn(SCM_InOutMain MainModel, List<SCM_InOutChild> childModel)
        {
-
+           GoodsInOutAdd(MainModel, childModel);
        }
 
         /// <summary>
@@ -1184,7 +1182,7 @@ namespace EVBEVO.DAL
                 parameters[2].Value = 2;
                 parameters[3].Value = model.SendStoreCode;
                 parameters[4].Value = "";
-                parameters[5].Value = childModel.GoodsCnt;
+                parameters[6].Value = childModel.GoodsCnt;
                 parameters[7].Value = childModel.Price;
                 parameters[10].Value = model.SendMan;
                 parameters[11].Value = 1;

@@ -243,6 +243,7 @@ namespace TouchCY
             this.userProductType1 = new userProductType();
             this.userProductType1.Location = new System.Drawing.Point(250, 5);
             this.userProductType1.Name = "userProductType1";
+            this.userProductType1.Size = new System.Drawing.Size(500, 37);
             this.userProductType1.EndDishTypeClickEvent += new EndDishTypeClickHandler(this.userProductType1_EndDishTypeClickEvent);
             this.Controls.Add(this.userProductType1);
             this.gridTai = NewGrid("gridTai", 5, 5, 240, 590);
