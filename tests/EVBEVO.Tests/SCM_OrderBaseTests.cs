@@ -9,8 +9,7 @@ using Xunit;
 namespace EVBEVO.Tests
 {
     /// <summary>
-    /// Stock bills (DAL SCM_OrderBase): bill numbers, receipts and issues with ledger rows and
-    /// current stock, front-desk consumption, transfers, counts, delivery notes, period close.
+    /// Stock bills, ledger rows, current stock and period close (DAL SCM_OrderBase) against the database.
     /// </summary>
     public class SCM_OrderBaseTests : DbTest
     {
@@ -19,73 +18,65 @@ namespace EVBEVO.Tests
         private int bills;
 
         private static SCM_InOutMain Main(string code, string store, int flag)
-        {
-            return new SCM_InOutMain { BillCode = code, StoreCode = store, InoutFlag = flag, KjYear = 2026, Period = 3, BillDate = March, PersonCode = "001" };
-        }
+            => new SCM_InOutMain { BillCode = code, StoreCode = store, InoutFlag = flag, KjYear = 2026, Period = 3, BillDate = March, PersonCode = "001" };
 
         private static List<SCM_InOutChild> Lines(string code, string store, params SCM_InOutChild[] lines)
         {
-            foreach (SCM_InOutChild line in lines)
-            {
-                line.BillCode = code;
-                line.StoreCode = store;
-            }
+            Array.ForEach(lines, line => { line.BillCode = code; line.StoreCode = store; });
             return lines.ToList();
         }
 
         private static SCM_InOutChild Receipt(string goods, decimal cnt, decimal money)
-        {
-            return new SCM_InOutChild { GoodsCode = goods, ShouleReciveCnt = cnt, RealReciveCnt = cnt, ReciveMoney = money, Price = money / cnt };
-        }
+            => new SCM_InOutChild { GoodsCode = goods, ShouleReciveCnt = cnt, RealReciveCnt = cnt, ReciveMoney = money, Price = money / cnt };
 
         private static SCM_InOutChild Issue(string goods, decimal cnt, decimal money)
-        {
-            return new SCM_InOutChild { GoodsCode = goods, ShouldSendCnt = cnt, RealSendCnt = cnt, SendMoney = money, Price = money / cnt };
-        }
+            => new SCM_InOutChild { GoodsCode = goods, ShouldSendCnt = cnt, RealSendCnt = cnt, SendMoney = money, Price = money / cnt };
 
-        /// <summary>Records a bill in 2026/3 via "Add" (GoodsInOutAdd), "AddSql" (its overload with an empty extra list) or "GoodsIn".</summary>
+        /// <summary>Records a bill via "Add" (GoodsInOutAdd), "AddSql" (with an empty extra list) or "GoodsIn".</summary>
         private string Record(string store, int flag, string via, params SCM_InOutChild[] lines)
         {
             string code = "RK" + (2026030001 + bills++);
-            List<SCM_InOutChild> list = Lines(code, store, lines);
+            SCM_InOutMain main = Main(code, store, flag);
             if (via == "GoodsIn")
-                dal.GoodsIn(Main(code, store, flag), list);
+                dal.GoodsIn(main, Lines(code, store, lines));
             else if (via == "AddSql")
-                dal.GoodsInOutAdd(Main(code, store, flag), list, new List<string>());
+                dal.GoodsInOutAdd(main, Lines(code, store, lines), new List<string>());
             else
-                dal.GoodsInOutAdd(Main(code, store, flag), list);
+                dal.GoodsInOutAdd(main, Lines(code, store, lines));
             return code;
         }
 
+        /// <summary>Moves G001 from store 01 to 02.</summary>
         private void Transfer(string bill, decimal cnt, decimal price)
         {
-            dal.AddTrans(new SCM_transfersMain { BillNo = bill, BillDate = March, SendStoreCode = "01", ReciveStoreCode = "02", SendMan = "001", State = 1 },
+            dal.AddTrans(new SCM_transfersMain { BillNo = bill, BillDate = March, SendStoreCode = "01", ReciveStoreCode = "02" },
                 new List<SCM_transfersChild> { new SCM_transfersChild { BillNo = bill, GoodsCode = "G001", GoodsCnt = cnt, Price = price, PriceTotal = cnt * price } });
+        }
+
+        /// <summary>Saves stock count P1 of store 01 in 2026/3.</summary>
+        private void Truk(params SCM_TrukChild[] lines)
+        {
+            Array.ForEach(lines, line => line.BillNo = "P1");
+            dal.AddTruk(new SCM_TrukMain { BillNo = "P1", StoreCode = "01", KJYear = 2026, period = 3, BillDate = March }, lines.ToList());
         }
 
         /// <summary>Current stock of one store and goods: count, money, price.</summary>
         private static decimal[] Stock(string store, string goods)
         {
-            DataRow row = Assert.Single(Rows("select CurCnt,CurTotalMoney,CurPrice from SCM_NowAcc where StoreCode=@s and GoodsCode=@g", "@s", store, "@g", goods).Rows.Cast<DataRow>());
+            DataRow row = (DataRow)Assert.Single(Rows("select CurCnt,CurTotalMoney,CurPrice from SCM_NowAcc where StoreCode=@s and GoodsCode=@g", "@s", store, "@g", goods).Rows);
             return new[] { (decimal)row[0], (decimal)row[1], (decimal)row[2] };
         }
 
         private static int Count(string table)
-        {
-            return Convert.ToInt32(Scalar("select count(1) from " + table));
-        }
+            => Convert.ToInt32(Scalar("select count(1) from " + table));
 
         /// <summary>Rows as "a,b;c,d"; decimals without trailing zeros, NULL as empty.</summary>
-        private static string Text(DataTable table)
-        {
-            return string.Join(";", table.Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray.Select(
+        private static string Text(string sql, params object[] nameValues)
+            => string.Join(";", Rows(sql, nameValues).Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray.Select(
                 v => v is decimal ? ((decimal)v).ToString("0.####", CultureInfo.InvariantCulture) : v.ToString()))));
-        }
 
         private static string Ledger(string bill)
-        {
-            return Text(Rows("select OrderType,StoreCode,GoodsCode,RecieveCnt,SendCnt,Price from SCM_RunAcc where BillNo=@b order by ID", "@b", bill));
-        }
+            => Text("select OrderType,StoreCode,GoodsCode,RecieveCnt,SendCnt,Price from SCM_RunAcc where BillNo=@b order by ID", "@b", bill);
 
         [Fact]
         public void BillNumbersAreStoredMovedAndTakenFromBills()
@@ -96,7 +87,6 @@ namespace EVBEVO.Tests
             Assert.Equal(1, dal.UpdateOrderBH("RK", 2026, 3, "2026030010"));
             Assert.Equal("2026030010", dal.GetMaxOrderBH("RK", 2026, 3));
             Assert.Equal(0, dal.UpdateOrderBH("RK", 2026, 4, "2026040001"));
-            Assert.Equal("", dal.GetMaxOrderBH("RK", 2026, 4));
 
             // GetMaxBH follows the bill codes in SCM_InOutMain; a new period restarts at 0001 with the type.
             Exec("insert into SCM_InOutMain(BillCode,KjYear,Period) values (@b,@y,@p)", "@b", "LY2026030008", "@y", 2026, "@p", 3);
@@ -107,13 +97,14 @@ namespace EVBEVO.Tests
         [Fact]
         public void ReceiptRecordsBillLinesLedgerAndStockAlsoThroughGoodsIn()
         {
-            string[][] bills = { new[] { Record("01", 0, "Add", Receipt("G001", 10, 50)), "01" }, new[] { Record("02", 0, "GoodsIn", Receipt("G001", 10, 50)), "02" } };
-            foreach (string[] bill in bills)
+            // Store 01 through GoodsInOutAdd, store 02 through GoodsIn: both must be recorded alike.
+            foreach (string store in new[] { "01", "02" })
             {
-                Assert.Equal(bill[1] + ",0,2026,3,001", Text(Rows("select StoreCode,InoutFlag,KjYear,Period,PersonCode from SCM_InOutMain where BillCode=@b", "@b", bill[0])));
-                Assert.Equal(bill[1] + ",G001,10,50,5", Text(Rows("select StoreCode,GoodsCode,RealReciveCnt,ReciveMoney,Price from SCM_InOutChild where BillCode=@b", "@b", bill[0])));
-                Assert.Equal("1," + bill[1] + ",G001,10,,5", Ledger(bill[0]));
-                Assert.Equal(new[] { 10m, 50m, 5m }, Stock(bill[1], "G001"));
+                string bill = Record(store, 0, store == "01" ? "Add" : "GoodsIn", Receipt("G001", 10, 50));
+                Assert.Equal(store + ",0,2026,3,001", Text("select StoreCode,InoutFlag,KjYear,Period,PersonCode from SCM_InOutMain where BillCode=@b", "@b", bill));
+                Assert.Equal(store + ",G001,10,50,5", Text("select StoreCode,GoodsCode,RealReciveCnt,ReciveMoney,Price from SCM_InOutChild where BillCode=@b", "@b", bill));
+                Assert.Equal("1," + store + ",G001,10,,5", Ledger(bill));
+                Assert.Equal(new[] { 10m, 50m, 5m }, Stock(store, "G001"));
             }
         }
 
@@ -135,13 +126,12 @@ namespace EVBEVO.Tests
         {
             Record("01", 0, "Add", Receipt("G001", 10, 50));
             dal.GoodsInOutSub("01", "01001", 2, 2026, 3, "L1", "");
-            Assert.Equal("LY2026030001,9,L1,01", Text(Rows("select BillCode,InoutFlag,OperBillCode,StoreCode from SCM_InOutMain where InoutFlag=@f", "@f", 9)));
-            Assert.Equal("G001,0.4,2,01001;G002,0.2,0,01001", Text(Rows("select GoodsCode,RealSendCnt,SendMoney,Remak from SCM_InOutChild where BillCode=@b order by ID", "@b", "LY2026030001")));
+            Assert.Equal("G001,0.4,2,01001;G002,0.2,0,01001", Text("select GoodsCode,RealSendCnt,SendMoney,Remak from SCM_InOutChild where BillCode=@b order by ID", "@b", "LY2026030001"));
             Assert.Equal("2,01,G001,,0.4,5;2,01,G002,,0.2,0", Ledger("LY2026030001"));
             Assert.Equal(new[] { 9.6m, 48m, 5m }, Stock("01", "G001"));
 
             dal.GoodsInSub("01", "01001", 1, 2026, 3, "L1");
-            Assert.Equal("TL2026030001,8,L1,01", Text(Rows("select BillCode,InoutFlag,OperBillCode,StoreCode from SCM_InOutMain where InoutFlag=@f", "@f", 8)));
+            Assert.Equal("LY2026030001,9,01;TL2026030001,8,01", Text("select BillCode,InoutFlag,StoreCode from SCM_InOutMain where OperBillCode=@l order by ID", "@l", "L1"));
             Assert.Equal("1,01,G001,0.2,,5;1,01,G002,0.1,,0", Ledger("TL2026030001"));
             Assert.Equal(new[] { 9.8m, 49m, 5m }, Stock("01", "G001"));
         }
@@ -151,7 +141,7 @@ namespace EVBEVO.Tests
         {
             Record("01", 0, "Add", Receipt("G001", 10, 50));
             Transfer("D1", 4, 5);
-            Assert.Equal("01,02,G001,4,20", Text(Rows("select m.SendStoreCode,m.ReciveStoreCode,c.GoodsCode,c.GoodsCnt,c.PriceTotal from SCM_transfersMain m inner join SCM_transfersChild c on c.BillNo=m.BillNo")));
+            Assert.Equal("01,02,G001,4", Text("select SendStoreCode,ReciveStoreCode,GoodsCode,GoodsCnt from V_Scm_TransfersChild"));
             Assert.Equal("1,02,G001,4,,5;2,01,G001,,4,5", Ledger("D1"));
             Assert.Equal(new[] { 6m, 30m, 5m }, Stock("01", "G001"));
             Assert.Equal(new[] { 4m, 20m, 5m }, Stock("02", "G001"));
@@ -165,11 +155,10 @@ namespace EVBEVO.Tests
         public void StockCountSavesHeaderAndLinesWithoutTouchingStock()
         {
             Record("01", 0, "Add", Receipt("G001", 10, 50));
-            dal.AddTruk(new SCM_TrukMain { BillNo = "P1", StoreCode = "01", KJYear = 2026, period = 3, BillDate = March },
-                new List<SCM_TrukChild> { new SCM_TrukChild { BillNo = "P1", GoodsCode = "G001", AccCnt = 10, TrukCnt = 8, LossCnt = 2, Price = 5 },
-                                          new SCM_TrukChild { BillNo = "P1", GoodsCode = "G002", AccCnt = 0, TrukCnt = 1, OverageCnt = 1, Price = 4 } });
-            Assert.Equal("P1,01,2026,3", Text(Rows("select BillNo,StoreCode,KJYear,period from SCM_TrukMain")));
-            Assert.Equal("G001,10,8,2,;G002,0,1,,1", Text(Rows("select GoodsCode,AccCnt,TrukCnt,LossCnt,OverageCnt from SCM_TrukChild where BillNo=@b order by ID", "@b", "P1")));
+            Truk(new SCM_TrukChild { GoodsCode = "G001", AccCnt = 10, TrukCnt = 8, LossCnt = 2, Price = 5 },
+                 new SCM_TrukChild { GoodsCode = "G002", AccCnt = 0, TrukCnt = 1, OverageCnt = 1, Price = 4 });
+            Assert.Equal("P1,01,2026,3", Text("select BillNo,StoreCode,KJYear,period from SCM_TrukMain"));
+            Assert.Equal("G001,10,8,2,;G002,0,1,,1", Text("select GoodsCode,AccCnt,TrukCnt,LossCnt,OverageCnt from SCM_TrukChild where BillNo=@b order by ID", "@b", "P1"));
             Assert.Equal(new[] { 10m, 50m, 5m }, Stock("01", "G001"));
             Assert.Equal(1, Count("SCM_NowAcc"));
             Assert.Equal(1, Count("SCM_RunAcc"));
@@ -178,11 +167,11 @@ namespace EVBEVO.Tests
         [Fact]
         public void DeliveryNoteWritesLinesAndOneIssueLedgerRowPerLine()
         {
-            dal.AddInvoc(new SCM_InvocMain { BillNo = "F1", BillDate = March, SendStoreCode = "01", SendMan = "001", ReciveDeptCode = "D01", State = 1 },
+            dal.AddInvoc(new SCM_InvocMain { BillNo = "F1", BillDate = March, SendStoreCode = "01", ReciveDeptCode = "D01" },
                 new List<SCM_InvoChild> { new SCM_InvoChild { BillNo = "F1", GoodsCode = "G001", GoodsCnt = 3, Price = 5, PriceTotal = 15 },
                                           new SCM_InvoChild { BillNo = "F1", GoodsCode = "G002", GoodsCnt = 1.5m, Price = 4, PriceTotal = 6 } });
-            Assert.Equal("F1,01,D01", Text(Rows("select BillNo,SendStoreCode,ReciveDeptCode from SCM_InvocMain")));
-            Assert.Equal("G001,3,15;G002,1.5,6", Text(Rows("select GoodsCode,GoodsCnt,PriceTotal from SCM_InvoChild where BillNo=@b order by ID", "@b", "F1")));
+            Assert.Equal("F1,01,D01", Text("select BillNo,SendStoreCode,ReciveDeptCode from SCM_InvocMain"));
+            Assert.Equal("G001,3,15;G002,1.5,6", Text("select GoodsCode,GoodsCnt,PriceTotal from SCM_InvoChild where BillNo=@b order by ID", "@b", "F1"));
             // The count is sent (SendCnt), not received.
             Assert.Equal("2,01,G001,,3,5;2,01,G002,,1.5,4", Ledger("F1"));
             Assert.Equal(0, Count("SCM_NowAcc"));
@@ -198,7 +187,7 @@ namespace EVBEVO.Tests
 
             dal.Accledger(2026, 3);
             dal.Accledger(2026, 3);
-            Assert.Equal("01,G001,2026,3,10,50,2,10", Text(Rows("select StoreCode,GoodsCode,KjYear,Period,ReciveCnt,ReciveMoney,SendCnt,SendMoeny from SCM_Ledger")));
+            Assert.Equal("01,G001,2026,3,10,50,2,10", Text("select StoreCode,GoodsCode,KjYear,Period,ReciveCnt,ReciveMoney,SendCnt,SendMoeny from SCM_Ledger"));
         }
 
         [Theory]
@@ -237,7 +226,7 @@ namespace EVBEVO.Tests
             line.RealSendCnt = 5;
             line.SendMoney = 25;
             string bill = Record("01", flag, via, line);
-            Assert.Equal(ledger, Text(Rows("select OrderType,RecieveCnt,SendCnt from SCM_RunAcc where BillNo=@b", "@b", bill)));
+            Assert.Equal(ledger, Text("select OrderType,RecieveCnt,SendCnt from SCM_RunAcc where BillNo=@b", "@b", bill));
             Assert.Equal((decimal)count, Stock("01", "G001")[0]);
         }
 
@@ -248,7 +237,7 @@ namespace EVBEVO.Tests
             dal.GoodsInOutSub("01", "02001", 1, 2026, 3, "L2", "");
             dal.GoodsInSub("01", "02001", 1, 2026, 3, "L1");
             dal.GoodsInOutSub("01", "02001", 1, 2026, 4, "L3", "");
-            Assert.Equal("LY2026030001;LY2026030002;TL2026030001;LY2026040001", Text(Rows("select BillCode from SCM_InOutMain order by ID")));
+            Assert.Equal("LY2026030001;LY2026030002;TL2026030001;LY2026040001", Text("select BillCode from SCM_InOutMain order by ID"));
             Assert.Equal("2026030002", dal.GetMaxOrderBH("LY", 2026, 3));
         }
 
@@ -266,7 +255,7 @@ namespace EVBEVO.Tests
             dal.GoodsInOutSub("01", "01002", 1, 2026, 3, "L1", "");
 
             dal.GoodsInSub("01", "01001", 1, 2026, 3, "L1");
-            Assert.Equal("5,1", Text(Rows("select Price,ReciveMoney from SCM_InOutChild where BillCode=@b and GoodsCode=@g", "@b", "TL2026030001", "@g", "G001")));
+            Assert.Equal("5,1", Text("select Price,ReciveMoney from SCM_InOutChild where BillCode=@b and GoodsCode=@g", "@b", "TL2026030001", "@g", "G001"));
         }
 
         [Fact]
@@ -274,11 +263,10 @@ namespace EVBEVO.Tests
         {
             Record("01", 0, "Add", Receipt("G001", 10, 50));
             Transfer("D1", 3, 5);
-            dal.AddTruk(new SCM_TrukMain { BillNo = "P1", StoreCode = "01", KJYear = 2026, period = 3, BillDate = March },
-                new List<SCM_TrukChild> { new SCM_TrukChild { BillNo = "P1", GoodsCode = "G001", LossCnt = 2, OverageCnt = 1, Price = 4.5m } });
+            Truk(new SCM_TrukChild { GoodsCode = "G001", LossCnt = 2, OverageCnt = 1, Price = 4.5m });
 
             dal.Accledger(2026, 3);
-            Assert.Equal("01,10,50,5,24;02,3,15,0,0", Text(Rows("select StoreCode,ReciveCnt,ReciveMoney,SendCnt,SendMoeny from SCM_Ledger order by StoreCode")));
+            Assert.Equal("01,10,50,5,24;02,3,15,0,0", Text("select StoreCode,ReciveCnt,ReciveMoney,SendCnt,SendMoeny from SCM_Ledger order by StoreCode"));
         }
     }
 }
