@@ -243,7 +243,7 @@ namespace TouchCY
             this.userProductType1 = new userProductType();
             this.userProductType1.Location = new System.Drawing.Point(250, 5);
             this.userProductType1.Name = "userProductType1";
-            this.userProductType1.Size = new System.Drawing.Size(500, 37);
+            this.userProductType1.Size = new System.Drawing.Size(925, 37);
             this.userProductType1.EndDishTypeClickEvent += new EndDishTypeClickHandler(this.userProductType1_EndDishTypeClickEvent);
             this.Controls.Add(this.userProductType1);
             this.gridTai = NewGrid("gridTai", 5, 5, 240, 590);
@@ -253,12 +253,12 @@ namespace TouchCY
             this.gridPending = NewGrid("gridPending", 250, 300, 500, 250);
             this.gridOrder = NewGrid("gridOrder", 755, 45, 420, 505);
             this.labTai = new Label();
-            this.labTai.Location = new System.Drawing.Point(755, 15);
+            this.labTai.Location = new System.Drawing.Point(340, 570);
             this.labTai.Size = new System.Drawing.Size(250, 20);
             this.Controls.Add(this.labTai);
             this.labTotal = new Label();
-            this.labTotal.Location = new System.Drawing.Point(1010, 15);
-            this.labTotal.Size = new System.Drawing.Size(165, 20);
+            this.labTotal.Location = new System.Drawing.Point(595, 570);
+            this.labTotal.Size = new System.Drawing.Size(155, 20);
             this.Controls.Add(this.labTotal);
             this.btnOrder = NewButton("btnOrder", "下单", 250, new EventHandler(this.btnOrder_Click));
             this.btnWaitCall = NewButton("btnWaitCall", "等叫", 755, new EventHandler(this.btnWait_Click));
