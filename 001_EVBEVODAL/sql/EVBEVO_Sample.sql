@@ -7,7 +7,7 @@ INSERT INTO CY_Tai (TingBH, TaiBH, TaiName, MaxPerson, Status, Waiter, MinCostMo
 GO
 INSERT INTO CY_Leibie (BigCode, SmallCode, SmallName) VALUES ('01', '01', N'热菜');
 INSERT INTO CY_Leibie (BigCode, SmallCode, SmallName) VALUES ('01', '02', N'凉菜');
-INSERT INTO CY_Leibie (BigCode, SmallCode, SmallName) VALUES ('02', '01', N'酒水')
+INSERT INTO CY_Leibie (BigCode, SmallCode, SmallName) VALUES ('02', '03', N'酒水')
 GO
 INSERT INTO CY_Product (LBCode, Code, CodeName, PYM, DiscountFlag, MaxDiscount, TBFlag, CaclType, CFPrint1, CFPrint2, ZCPrint, PCPrint, Marker, Remark) VALUES ('0101', '01001', N'宫保鸡丁', 'GBJD', 1, 0.8, 0, 0, N'前台', '', N'热菜间', N'备餐间', '01', N'正常');
 INSERT INTO CY_Product (LBCode, Code, CodeName, PYM, DiscountFlag, MaxDiscount, TBFlag, CaclType, CFPrint1, CFPrint2, ZCPrint, PCPrint, Marker, Remark) VALUES ('0101', '01002', N'鱼香肉丝', 'YXRS', 1, 0.8, 0, 0, N'前台', '', N'热菜间', N'备餐间', '01', N'正常');

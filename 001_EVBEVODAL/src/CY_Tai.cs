@@ -19,7 +19,7 @@ namespace EVBEVO.DAL
         public DataSet GetList(string strWhere)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select ID,TingBH,TaiBH,TaiName,MaxPerson,StartTime,Status,LSH,Waiter,MinCostMoney,FeesType FROM CY_Tai ");
+            strSql.Append("select TaiName,Status,ID,TingBH,TaiBH,MaxPerson,StartTime,LSH,Waiter,MinCostMoney,FeesType FROM CY_Tai ");
             if (strWhere.Trim() != "")
             {
                 strSql.Append(" where " + strWhere);

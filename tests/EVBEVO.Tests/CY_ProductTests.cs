@@ -58,7 +58,7 @@ namespace EVBEVO.Tests
         [Fact]
         public void DishListsAndSearches()
         {
-            Exec("insert into CY_Product(LBCode,Code,CodeName,TBFlag,PersonCount,Remark) values ('0201','03001',@n,1,4,'')", "@n", "四人套餐");
+            Exec("insert into CY_Product(LBCode,Code,CodeName,TBFlag,PersonCount,Remark) values ('0203','03001',@n,1,4,'')", "@n", "四人套餐");
             Exec("insert into CY_Product_Property(Code,Units,Price,HYPrice,goodsattid) values ('03001',@u,188,168,'N1')", "@u", "套");
 
             Assert.Equal(2, dal.GetList("CY_Product.LBCode='0101'").Tables[0].Rows.Count);
