@@ -32,6 +32,11 @@ namespace EVBEVO.DAL
        #region 单号管理
 
        /// <summary>
+       /// 取单号时加的锁（见 GetMaxOrBH）
+       /// </summary>
+       private static readonly object BHLock = new object();
+
+       /// <summary>
        /// Returns the highest stored sequence for one bill type, year and period, as text, or an
        /// empty string when there is none.
        /// </summary>
@@ -71,28 +76,32 @@ namespace EVBEVO.DAL
        private string GetMaxOrBH(string OrderType,int KjYear,int period)
        {
            // The read and the following insert or update are separate statements outside any
-           // transaction.
-           string maxbh = GetMaxOrderBH(OrderType,KjYear,period);
-           if (string.IsNullOrEmpty(maxbh))
+           // transaction, so concurrent callers take them one at a time under this lock;
+           // otherwise two of them could read the same maximum and hand out the same number.
+           lock (BHLock)
            {
-               // First number of the period. Period 3 gives KjYear + "03" + "0001".
-               maxbh=KjYear + period.ToString("00") + "0001";
+               string maxbh = GetMaxOrderBH(OrderType,KjYear,period);
+               if (string.IsNullOrEmpty(maxbh))
+               {
+                   // First number of the period. Period 3 gives KjYear + "03" + "0001".
+                   maxbh=KjYear + period.ToString("00") + "0001";
 
-               // This row must exist, because later calls move it forward with UpdateOrderBH,
-               // which only updates.
-               AddOrderBH(OrderType, KjYear, period, maxbh);
-           }
-           else
-           {
+                   // This row must exist, because later calls move it forward with UpdateOrderBH,
+                   // which only updates.
+                   AddOrderBH(OrderType, KjYear, period, maxbh);
+               }
+               else
+               {
                
-               // Only the last four digits are read back and incremented. When the sequence passes
-               // 9999, ToString("0000") yields five digits, so the number grows one character
-               // longer.
-               maxbh = KjYear + period.ToString("00") + (Convert.ToInt16(maxbh.Substring(maxbh.Length-4)) + 1).ToString("0000");
-               UpdateOrderBH(OrderType, KjYear, period, maxbh);
+                   // Only the last four digits are read back and incremented. When the sequence passes
+                   // 9999, ToString("0000") yields five digits, so the number grows one character
+                   // longer.
+                   maxbh = KjYear + period.ToString("00") + (Convert.ToInt16(maxbh.Substring(maxbh.Length-4)) + 1).ToString("0000");
+                   UpdateOrderBH(OrderType, KjYear, period, maxbh);
+               }
+               // The type prefix is not stored in MaxBH. It is added only to the returned code.
+               return OrderType+ maxbh;
            }
-           // The type prefix is not stored in MaxBH. It is added only to the returned code.
-           return OrderType+ maxbh;
 
        }
 
@@ -109,11 +118,12 @@ namespace EVBEVO.DAL
            // remaining digits are cast to int across all bills of every type, and one is added.
            string sql = "select MAX(cast(substring(Billcode,3,10) as int))+1 from dbo.SCM_InOutMain";
            string newbh = "";
-           string billbh =DbHelperSQL.GetSingle(sql).ToString();
+           // An empty table gives no value, read here as an empty string.
+           string billbh =Convert.ToString(DbHelperSQL.GetSingle(sql));
            // Characters 4–5 of the digits (0-based) are the two-digit period after the four-digit
-           // year. When they differ from the requested period, numbering restarts at 0001 for that
-           // period.
-           if (Convert.ToInt32(billbh.Substring(4, 2))!=period )
+           // year. When there is no bill yet, or they differ from the requested period, numbering
+           // restarts at 0001 for that period.
+           if (billbh=="" || Convert.ToInt32(billbh.Substring(4, 2))!=period )
            {
                newbh = OrderType + KjYear.ToString() + period.ToString("00") + "0001";
            }

@@ -407,9 +407,9 @@ namespace EVBEVO.PublicControl
 
         {
 
-            // Unlike the new-order path, dish-change kitchen and preparation tickets are queued
-            // and share the uncopied table.
-            System.Threading.ThreadPool.QueueUserWorkItem(new WaitCallback(new PublicPrint(dt, dt_liu, "ZCPrint", false, 3).DCCFPrint));
+            // Unlike the new-order path, dish-change kitchen and preparation tickets are queued,
+            // so each job gets its own copy of the dish table.
+            System.Threading.ThreadPool.QueueUserWorkItem(new WaitCallback(new PublicPrint(dt.Copy(), dt_liu, "ZCPrint", false, 3).DCCFPrint));
 
         }
 
@@ -421,7 +421,7 @@ namespace EVBEVO.PublicControl
 
         {
 
-            System.Threading.ThreadPool.QueueUserWorkItem(new WaitCallback(new PublicPrint(dt, dt_liu, "PCPrint", false, 7).DCCFPrint));
+            System.Threading.ThreadPool.QueueUserWorkItem(new WaitCallback(new PublicPrint(dt.Copy(), dt_liu, "PCPrint", false, 7).DCCFPrint));
         }
 
 

@@ -57,8 +57,15 @@ namespace EVBEVO.PublicControl
             if (DispRowNo)
             {
                 e.Graphics.DrawString((e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font, solidBrush, e.RowBounds.Location.X + 15, e.RowBounds.Location.Y + 5);
-                base.OnRowPostPaint(e);
             }
+            base.OnRowPostPaint(e);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                solidBrush.Dispose();
+            base.Dispose(disposing);
         }
 
 

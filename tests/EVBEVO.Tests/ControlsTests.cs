@@ -107,7 +107,11 @@ namespace EVBEVO.Tests
                 grid.DataSource = dt;
                 form.Show();
 
+                int postPainted = 0;
+                grid.RowPostPaint += (sender, e) => postPainted++;
                 Bitmap plain = Draw(grid);
+                // Handlers of the row post-paint event run with row numbers off too.
+                Assert.NotEqual(0, postPainted);
                 grid.DispRowNo = true;
                 Bitmap numbered = Draw(grid);
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
+using System.Threading.Tasks;
 using EVBEVO.Model;
 using Xunit;
 
@@ -239,6 +240,11 @@ namespace EVBEVO.Tests
             dal.GoodsInOutSub("01", "02001", 1, 2026, 4, "L3", "");
             Assert.Equal("LY2026030001;LY2026030002;TL2026030001;LY2026040001", Text("select BillCode from SCM_InOutMain order by ID"));
             Assert.Equal("2026030002", dal.GetMaxOrderBH("LY", 2026, 3));
+
+            // Orders taken at the same time still get a number each.
+            Task.WaitAll(Enumerable.Range(0, 6).Select(i => Task.Factory.StartNew(() => dal.GoodsInOutSub("01", "02001", 1, 2026, 5, "M" + i, ""), TaskCreationOptions.LongRunning)).ToArray());
+            Assert.Equal(6, Convert.ToInt32(Scalar("select count(distinct BillCode) from SCM_InOutMain where Period=5")));
+            Assert.Equal("2026050006", dal.GetMaxOrderBH("LY", 2026, 5));
         }
 
         [Fact]

@@ -145,7 +145,6 @@ namespace EVBEVO.Tests
         {
             Dictionary<string, OrderItem> items = new Dictionary<string, OrderItem>();
             items["a"] = new OrderItem { ID = "1", Code = "01001", Name = "宫保鸡丁", Price = 28, HYPrice = 25, Count = 2, LBCode = "0101" };
-            items["b"] = new OrderItem { ID = "x", Code = "01002", Price = 26, Count = 1, LBCode = "0101" };
             decimal total;
 
             List<EVBEVO.Model.CY_YingYe> lines = operation.getModelByList(items, Bill("L1"), 1, out total);
@@ -155,15 +154,17 @@ namespace EVBEVO.Tests
             Assert.Equal(0, line.DiscountFlag);
             Assert.Equal("即起", line.WaitStatus);
             Assert.Equal("01", line.Macher);
+
+            // An item that cannot become a line fails the call instead of being left out.
+            items["b"] = new OrderItem { ID = "x", Code = "01002", Price = 26, Count = 1, LBCode = "0101" };
+            Assert.Throws<FormatException>(() => operation.getModelByList(items, Bill("L1"), 1, out total));
         }
 
         [Fact]
-        public void RowsThatCannotBecomeLinesAreLeftOutOfListAndTotal()
+        public void RowDefaultsAndRowsThatCannotBecomeLinesFailTheOrder()
         {
             DataTable dt = Pending(
                 Row("1", "01001", "28", "1", "AddPerson", "", "DiscountFlag", ""),
-                Row("x", "01002", "26", "1"),
-                Row("2", "01002", "26", ""),
                 Row("3", "02001", "12", "2", "LBCode", "01", "AddPerson", "张三", "AddDept", "前厅", "DiscountFlag", "0"));
             decimal total;
 
@@ -179,6 +180,12 @@ namespace EVBEVO.Tests
             Assert.Equal(0, lines[1].DiscountFlag);
             Assert.Equal("01", lines[1].BigLB);
             Assert.Null(lines[1].SmalLB);
+
+            // A bad ID, an empty count with a price, or a dish with no property row fails the whole call.
+            foreach (object[] bad in new[] { Row("x", "01002", "26", "1"), Row("2", "01002", "26", ""), Row("999", "01002", "26", "1") })
+            {
+                Assert.ThrowsAny<SystemException>(() => operation.getModelByDt(Pending(Row("1", "01001", "28", "1"), bad), Bill("L1"), 1, out total));
+            }
         }
     }
 }

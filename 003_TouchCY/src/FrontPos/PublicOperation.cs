@@ -14,8 +14,8 @@ namespace TouchCY.FrontPos
 
         /// <summary>
         /// Builds one order line per table row and sums the line totals into xfmoney. A row that
-        /// throws anywhere is left out of both the list and the total. Example: Price 12.5 and Cnt
-        /// 2 give PriceTotal 25.
+        /// throws anywhere fails the whole call, so no dish is silently left out of the order.
+        /// Example: Price 12.5 and Cnt 2 give PriceTotal 25.
         /// </summary>
         public List<EVBEVO.Model.CY_YingYe> getModelByDt(DataTable dt, CY_LiuShui _lsModel, int k,out decimal xfmoney)
         {
@@ -53,7 +53,7 @@ namespace TouchCY.FrontPos
                     {
                         yModel.Price=Convert.ToDecimal(dr["Price"]);
                         // Cnt is read here before it is assigned below. A row with a price and an
-                        // empty Cnt throws and is skipped.
+                        // empty Cnt throws.
                         yModel.PriceTotal=Convert.ToDecimal(dr["Price"])*Convert.ToDecimal(dr["Cnt"]);
                     }
                     if (!String.IsNullOrEmpty(Convert.ToString(dr["HYPrice"])))
@@ -104,7 +104,7 @@ namespace TouchCY.FrontPos
                     yModel.TCMXId = Convert.ToString(dr["TCMXId"]);
 
                     EVBEVO.BLL.CY_Product_Property pproBll = new EVBEVO.BLL.CY_Product_Property();
-                    // ID must parse as a long. Otherwise the row is skipped, as it is when the
+                    // ID must parse as a long. Otherwise the row throws, as it does when the
                     // property or product lookup fails.
                     EVBEVO.Model.CY_Product_Property model = pproBll.GetModel(long.Parse(dr["ID"].ToString()));
 
@@ -125,6 +125,7 @@ namespace TouchCY.FrontPos
                 }
                 catch (SystemException)
                 {
+                    throw;
                 }
             }
             return yyList;
@@ -158,7 +159,7 @@ namespace TouchCY.FrontPos
                     yModel.HYPrice = item.HYPrice;
                     yModel.HYPriceTotal = item.HYPrice * item.Count;
                     yModel.Cnt = item.Count;
-                    // A non-numeric flag throws and skips the item.
+                    // A non-numeric flag throws.
                     if (!String.IsNullOrEmpty(item.DiscountFlag))
                     {
                         yModel.DiscountFlag = int.Parse(item.DiscountFlag);
@@ -212,6 +213,7 @@ namespace TouchCY.FrontPos
                 }
                 catch (SystemException)
                 {
+                    throw;
                 }
 
             }
