@@ -23,7 +23,7 @@ namespace EVBEVO.Tests
             {
                 dir = Path.GetDirectoryName(dir.TrimEnd('/'));
             }
-            string sql = Path.Combine(dir, "001_EVBEVODAL", "sql");
+            string sql = Path.Combine(dir, "EVBEVO.DAL", "sql");
             server = SqlServerStandIn.Server.Start(0, dbFile, Path.Combine(sql, "EVBEVO.sql"), Path.Combine(sql, "EVBEVO_Sample.sql"));
             DbHelperSQL.connectionString = "Data Source=127.0.0.1," + server.Port + ";Initial Catalog=EVBEVO;User ID=sa;Password=sa";
         }
