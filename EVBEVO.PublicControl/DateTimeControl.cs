@@ -2,8 +2,6 @@ using System;
 
 using System.Drawing;
 
-using System.Threading;
-
 using System.Windows.Forms;
 
 using EVBEVO.BLL;
@@ -26,44 +24,13 @@ namespace EVBEVO.PublicControl
 
 
 
-        private ChanageDelegate dataChange;
-
         private DateTimePicker dateTimePicker1;
 
         private TextBox txtSelDate;
 
         private System.ComponentModel.IContainer components = null;
 
-        public event ChanageDelegate DataChange
-        {
-            add
-            {
-                object expected;
-                // Lock-free subscribe: retries the compare-exchange until no other thread swapped
-                // the delegate list in between.
-                ChanageDelegate current = this.dataChange;
-                do
-                {
-                    expected = current;
-                    object combined = Delegate.Combine((Delegate)expected, value);
-                    current = Interlocked.CompareExchange<ChanageDelegate>(ref this.dataChange, (ChanageDelegate)combined, (ChanageDelegate)expected);
-                }
-                while (!object.ReferenceEquals(current, expected));
-            }
-            remove
-            {
-                object expected;
-                // Same retry loop for unsubscribe, so a concurrent add or remove is never lost.
-                ChanageDelegate current = this.dataChange;
-                do
-                {
-                    expected = current;
-                    object removed = Delegate.Remove((Delegate)expected, value);
-                    current = Interlocked.CompareExchange<ChanageDelegate>(ref this.dataChange, (ChanageDelegate)removed, (ChanageDelegate)expected);
-                }
-                while (!object.ReferenceEquals(current, expected));
-            }
-        }
+        public event ChanageDelegate DataChange;
         public delegate void ChanageDelegate(DataTimeControlEventArgs e);
 
         public DateTimeControl()
@@ -88,13 +55,13 @@ namespace EVBEVO.PublicControl
 
 
 
-            if (dataChange != null)
+            if (DataChange != null)
 
             {
 
                 // Value goes through the text box, so the event carries whole seconds only;
                 // milliseconds are dropped by the format.
-                dataChange(new DataTimeControlEventArgs(Convert.ToDateTime(this.txtSelDate.Text)));
+                DataChange(new DataTimeControlEventArgs(Convert.ToDateTime(this.txtSelDate.Text)));
 
             }
 
@@ -186,11 +153,11 @@ namespace EVBEVO.PublicControl
 
             this.txtSelDate.Text = this.dateTimePicker1.Value.ToString("yyyy-MM-dd HH:mm:ss");
 
-            if (dataChange != null)
+            if (DataChange != null)
 
             {
 
-                dataChange(new DataTimeControlEventArgs(Convert.ToDateTime(this.txtSelDate.Text)));
+                DataChange(new DataTimeControlEventArgs(Convert.ToDateTime(this.txtSelDate.Text)));
 
             }
 
