@@ -39,7 +39,7 @@ namespace EVBEVO.PublicControl
             InitializeComponent();
             this.InitControl();
         }
-        private bool IfFirsClick = false;
+        private bool IfFirstClick = false;
         public userProductTypeInfo firstEndDishTyp = null;
         private userProductTypeInfo checkEndDishTypeInfo = null;
         /// <summary>
@@ -98,7 +98,7 @@ namespace EVBEVO.PublicControl
 
                 userProductTypeInfo dishTypeInfo = new userProductTypeInfo(dishType, orderNo);
 
-                dishTypeInfo.Location = new System.Drawing.Point(1 + 120 * orderNo, 5);
+                dishTypeInfo.Location = new System.Drawing.Point(1 + userProductTypeInfo.DishWidth * orderNo, 5);
 
                 dishTypeInfo.Click += new EventHandler(endDishType_Click);
 
@@ -179,7 +179,7 @@ namespace EVBEVO.PublicControl
 
                 if (endDishTypeList != null && endDishTypeList.Count > 0)
                 {
-                    if (IfFirsClick)
+                    if (IfFirstClick)
                     {
                         IfFirstEndType = true;
                     }
@@ -220,11 +220,11 @@ namespace EVBEVO.PublicControl
             }
 
         }
-        private bool b = false;
+        private bool ifFirstEndType = false;
         public bool IfFirstEndType
         {
-            get { return b; }
-            set { b = value; }
+            get { return ifFirstEndType; }
+            set { ifFirstEndType = value; }
         }
         private void SetEndButttonVisable(bool preVisable, bool nextVisable)
         {

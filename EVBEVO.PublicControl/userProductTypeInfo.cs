@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Drawing;
-using System.Text;
 using System.Windows.Forms;
 using EVBEVO.Model;
 
@@ -108,13 +107,11 @@ namespace EVBEVO.PublicControl
         /// </summary>
         private void Init()
         {
-            StringBuilder dishTypeName = new StringBuilder(this.dto.SmallName);
-
             this.BackColor = System.Drawing.Color.FromArgb(211, 211, 211);
             this.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ForeColor = System.Drawing.Color.Black;
             this.Width = DISH_TYPE_WIDTH;
-            this.Text = dishTypeName.ToString();
+            this.Text = this.dto.SmallName;
             this.Tag = this.dto.BigCode + this.dto.SmallCode;
         }
 
