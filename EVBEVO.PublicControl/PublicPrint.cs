@@ -11,19 +11,19 @@ namespace EVBEVO.PublicControl
         EVBEVO.Model.Print_PrintTask  printtaskmodle = new EVBEVO.Model.Print_PrintTask();
         EVBEVO.BLL.Print_PrintTask printtaskbll = new EVBEVO.BLL.Print_PrintTask();
         private bool  one_print = false;
-        private int oredrtype = 0;
+        private int ordertype = 0;
         public PublicPrint(DataTable _dt_printdata, DataTable _dt_liushui)
         {
             dt_printdata = _dt_printdata;
             dt_liushui = _dt_liushui;
         }
-        public PublicPrint(DataTable _dt_printdata, DataTable _dt_liushui, string _printfiled, bool _ongflag, int _ordertype)
+        public PublicPrint(DataTable _dt_printdata, DataTable _dt_liushui, string _printfiled, bool _oneprint, int _ordertype)
         {
             dt_printdata = _dt_printdata;
             dt_liushui = _dt_liushui;
             printfiled = _printfiled;
-            one_print = _ongflag;
-            oredrtype = _ordertype;
+            one_print = _oneprint;
+            ordertype = _ordertype;
         }
         public  void DCCFPrint(Object o)
         {
@@ -58,7 +58,7 @@ namespace EVBEVO.PublicControl
                                     dt.AcceptChanges();
                                     dt.TableName = "Table1";
                                     dt_s.Tables.Add(dt.Copy());
-                                    AddPrintTask(dt_s, oredrtype, row_distinctdesk[printfiled].ToString());
+                                    AddPrintTask(dt_s, ordertype, row_distinctdesk[printfiled].ToString());
                                 }
                             }
                             else
@@ -66,7 +66,7 @@ namespace EVBEVO.PublicControl
                                 DataSet dt_s = new DataSet();
                                 dt_s.Tables.Add(dt_liushui.Copy());
                                 dt_s.Tables.Add(dt_distinctdeskprint.Copy());
-                                AddPrintTask(dt_s, oredrtype, row_distinctdesk[printfiled].ToString());
+                                AddPrintTask(dt_s, ordertype, row_distinctdesk[printfiled].ToString());
                             }
                         }
                         catch (Exception)
@@ -102,7 +102,7 @@ namespace EVBEVO.PublicControl
                 DataSet dt_s = new DataSet();
                 dt_s.Tables.Add(dt_liushui.Copy());
                 dt_s.Tables.Add(dt_distinctdeskprint.Copy());
-                AddPrintTask(dt_s, oredrtype, row_distinctdesk[printfiled].ToString());
+                AddPrintTask(dt_s, ordertype, row_distinctdesk[printfiled].ToString());
                     }catch(Exception){
                     }
                 }
@@ -143,7 +143,7 @@ namespace EVBEVO.PublicControl
                                     dt.AcceptChanges();
                                     dt.TableName = "Table1";
                                     dt_s.Tables.Add(dt.Copy());
-                                    AddPrintTask(dt_s, oredrtype, row_distinctdesk[printfiled].ToString());
+                                    AddPrintTask(dt_s, ordertype, row_distinctdesk[printfiled].ToString());
                                 }
                             }
                             else
@@ -151,7 +151,7 @@ namespace EVBEVO.PublicControl
                                 DataSet dt_s = new DataSet();
                                 dt_s.Tables.Add(dt_liushui.Copy());
                                 dt_s.Tables.Add(dt_distinctdeskprint.Copy());
-                                AddPrintTask(dt_s, oredrtype, row_distinctdesk[printfiled].ToString());
+                                AddPrintTask(dt_s, ordertype, row_distinctdesk[printfiled].ToString());
                             }
                         }
                         catch (Exception)
@@ -204,8 +204,7 @@ namespace EVBEVO.PublicControl
             {
                 System.IO.MemoryStream memStream = new System.IO.MemoryStream(bUserData);
                 System.Runtime.Serialization.IFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter(); 
-                object objResult = formatter.Deserialize(memStream);
-                System.Data.DataSet result = (System.Data.DataSet)objResult;
+                System.Data.DataSet result = (System.Data.DataSet)formatter.Deserialize(memStream);
                 memStream.Close();
                 return result;
             }
